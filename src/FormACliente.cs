@@ -236,7 +236,7 @@ namespace NorvaRex
                             {
                                 Dgv.ClearSelection();
                                 // Rebinding reloads the list so the new row appears in the grid.
-                                Dgv.DataSource = (cli.GetCliente());
+                                Dgv.DataSource = cli.GetCliente();
                                 // The fields are cleared only after a successful insert. On any
                                 // failure they keep their text.
                                 txtID.Clear();

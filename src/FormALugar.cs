@@ -256,7 +256,7 @@ namespace NorvaRex
                             {
                                 Dgv.ClearSelection();
                                 // Rebinding reloads the list so the new row appears in the grid.
-                                Dgv.DataSource = (lug.GetLugar());
+                                Dgv.DataSource = lug.GetLugar();
                                 // The fields are cleared only after a successful insert. On any
                                 // failure they keep their text.
                                 txtCalle.Clear();
